@@ -21,15 +21,24 @@ namespace Rebates_Automation.Tests
         public DriverHost()
         {
             driver = Start(ConfigurationManager.AppSettings.Get("Driver"), record);
-            for (int tries = 0; tries < 100 && !Record.Contains("listening"); tries++)
-            {
-                Thread.Sleep(100);
-            }
+            Shows("listening");
         }
 
         public string Record
         {
             get { lock (record) { return record.ToString(); } }
+        }
+
+        /// <summary>
+        /// Whether the stand-in prints the text within 10 s: its output arrives after its answers.
+        /// </summary>
+        public bool Shows(string text)
+        {
+            for (int tries = 0; tries < 100 && !Record.Contains(text); tries++)
+            {
+                Thread.Sleep(100);
+            }
+            return Record.Contains(text);
         }
 
         /// <summary>
@@ -85,8 +94,8 @@ namespace Rebates_Automation.Tests
                 at = printed.IndexOf(line, at);
                 Assert.True(at >= 0, "missing in order: " + line + "\n" + printed);
             }
-            Assert.Contains("Type \"" + ConfigurationManager.AppSettings.Get("Password") + "\" into txtPassword", host.Record);
-            Assert.Contains("Type \"" + ConfigurationManager.AppSettings.Get("FileName") + "\" into File name:", host.Record);
+            Assert.True(host.Shows("Type \"" + ConfigurationManager.AppSettings.Get("Password") + "\" into txtPassword"), host.Record);
+            Assert.True(host.Shows("Type \"" + ConfigurationManager.AppSettings.Get("FileName") + "\" into File name:"), host.Record);
         }
 
         [Fact]
@@ -94,7 +103,7 @@ namespace Rebates_Automation.Tests
         {
             new TechRebates().AppLaunch();
 
-            Assert.Contains("Type \"2351344\" into mTree", host.Record);
+            Assert.True(host.Shows("Type \"2351344\" into mTree"), host.Record);
         }
 
         [Fact]
@@ -102,7 +111,7 @@ namespace Rebates_Automation.Tests
         {
             new TestCase().AppLaunch();
 
-            Assert.Contains("Click cmdValueHelp", host.Record);
+            Assert.True(host.Shows("Click cmdValueHelp"), host.Record);
         }
     }
 }
