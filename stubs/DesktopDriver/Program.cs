@@ -52,12 +52,12 @@ namespace Rebates_Automation
             // "POST session/element/click".
             string[] path = context.Request.Url.AbsolutePath.Trim('/').Split('/');
             string command = context.Request.HttpMethod + " " + string.Join("/", path.Where((part, i) => i != 1 && i != 3 || part == "active"));
-            string text = new StreamReader(context.Request.InputStream).ReadToEnd();
-            JsonElement body = text.Length > 0 ? JsonDocument.Parse(text).RootElement : default;
             int status = 0;
             object value;
             try
             {
+                string text = new StreamReader(context.Request.InputStream).ReadToEnd();
+                JsonElement body = text.Length > 0 ? JsonDocument.Parse(text).RootElement : default;
                 switch (command)
                 {
                     case "POST session":
