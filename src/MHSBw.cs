@@ -124,10 +124,10 @@ namespace Rebates_Automation
                 Driver.FindElementByName("Add-ins").Click();
                 Driver.FindElementByName("Change Variable Values").Click();
                 Thread.Sleep(3000);
-                // A timeout of 0 waits with no limit, so this blocks until the dialog window
-                // becomes active.
-                AutoIt.AutoItX.WinWaitActive("Select Values for Variables", "",0);
+                // The dialog is activated first, then waited for at most 10 s, so a window that
+                // keeps the focus or a dialog that never opens does not block the run.
                 AutoIt.AutoItX.WinActivate("Select Values for Variables", "");
+                AutoIt.AutoItX.WinWaitActive("Select Values for Variables", "",10);
                 // Windows Forms class names carry an app-specific suffix, so this id only matches
                 // this build of the add-in.
                 AutoIt.AutoItX.ControlClick("Select Values for Variables", "", "WindowsForms10.BUTTON.app.0.3d904342", "left", 1);

@@ -4,7 +4,7 @@ using System.Threading;
 namespace Rebates_Automation
 {
     /// <summary>
-    /// Starts the Winium driver executable from the Driver setting, then runs the MHSBw flow.
+    /// Starts the Winium driver executable from the Driver setting, runs the MHSBw flow, then stops the driver.
     /// </summary>
     class Program
     {
@@ -26,7 +26,17 @@ namespace Rebates_Automation
             Thread.Sleep(2000);
             
             MHSBw MHSBw = new MHSBw();
-            MHSBw.AppLaunch();
+            try
+            {
+                MHSBw.AppLaunch();
+            }
+            finally
+            {
+                // The driver server does not end by itself; stopping it frees port 9999.
+                process.Kill();
+                process.WaitForExit();
+                process.Dispose();
+            }
         }
     }
 }
