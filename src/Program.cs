@@ -4,7 +4,8 @@ using System.Threading;
 namespace Rebates_Automation
 {
     /// <summary>
-    /// Starts the Winium driver executable from the Driver setting, runs the MHSBw flow, then stops the driver.
+    /// Starts the Winium driver executable from the Driver setting, runs the MHSBw flow, then stops
+    /// the driver.
     /// </summary>
     class Program
     {
